@@ -1,0 +1,47 @@
+using Dot.StreamObject;
+
+namespace Ixlelin.Entity
+{
+    /// <summary>
+    /// Item master (table PARTBLM), keyed by ITEM_NO.
+    /// </summary>
+    public class PARTBLMEntity : EntityObject
+    {
+        #region Class Variable ...
+        private string _ITEM_NO = "";
+        private string _ITEM_NAME01 = "";
+        private string _ITEM_NAME02 = "";
+        private string _UOM_CODE = "";
+        #endregion ...
+
+        #region Property...
+        [AttributeMapping(TableName = "PARTBLM", ColumnName = "ITEM_NO")]
+        public string ITEM_NO
+        {
+            set { _ITEM_NO = value; }
+            get { return _ITEM_NO; }
+        }
+
+        [AttributeMapping(TableName = "PARTBLM", ColumnName = "ITEM_NAME01")]
+        public string ITEM_NAME01
+        {
+            set { _ITEM_NAME01 = value; }
+            get { return _ITEM_NAME01; }
+        }
+
+        [AttributeMapping(TableName = "PARTBLM", ColumnName = "ITEM_NAME02")]
+        public string ITEM_NAME02
+        {
+            set { _ITEM_NAME02 = value; }
+            get { return _ITEM_NAME02; }
+        }
+
+        [AttributeMapping(TableName = "PARTBLM", ColumnName = "UOM_CODE")]
+        public string UOM_CODE
+        {
+            set { _UOM_CODE = value; }
+            get { return _UOM_CODE; }
+        }
+        #endregion ...
+    }
+}
