@@ -272,7 +272,7 @@ namespace Ixlelin.UserPanel
 
             QueryRows oReader = new QueryRows(Trans);
             oReader.CommandText = oZZQLite.SQLStatement;
-            oReader.Top = 10;
+            oReader.Top = objEventArgs.Top;
             oReader.Open();
             Wxf oWxf = new Wxf();
             oWxf.XDeclareStart();
@@ -451,6 +451,7 @@ namespace Ixlelin.UserPanel
 
 			SORDTLMEntity oSORDTLMEntity = objEntitys[0];
 
+            bool _IXLELIN_DEBUG_LOG = ZZTrace.IXLELIN_DEBUG_LOG;
             ZZTrace.IXLELIN_DEBUG_LOG = true;
 
 			_Entity.SO_NO = oSORDTLMEntity.SO_NO;
@@ -525,6 +526,7 @@ namespace Ixlelin.UserPanel
                 }
             }
 
+            ZZTrace.IXLELIN_DEBUG_LOG = _IXLELIN_DEBUG_LOG;
 			_Entity.DATA_STATUS_CODE = "Verified";
 
 			return _Entity;
@@ -700,6 +702,7 @@ namespace Ixlelin.UserPanel
             objCondition = objRetrieveEntity.NewCondition();
 			objCondition.Equals("SO_DT", _Entity.SO_DT);
 
+            _DataPermission.TABLE_NAME = "SORDTLM";
             _DataPermission.UpdateCondition(objCondition);
 
 			EntityObject oEntityObject = Trans.RetrieveEntity(objRetrieveEntity);

@@ -87,9 +87,8 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "SO_DT";
 
                     _UID02803BV.ZZPanels["UID02803B", "lookup"] = _UID02803BV.ZZLookup;
-                    // This stores ZZLookup in the "column" slot, not a column name, and ACTIVETAB
-                    // reads it back into ZZWebOption.
-                    _UID02803BV.ZZPanels["UID02803B", "column"] = _UID02803BV.ZZLookup;
+                    // The empty choice is stored, so ACTIVETAB restores it and the next lookup is on SO_DT.
+                    _UID02803BV.ZZPanels["UID02803B", "column"] = _UID02803BV.ZZWebOption;
                 }
             }
             else if (cDefined_Code == "PICKUP") /// Pickup
@@ -335,14 +334,19 @@ namespace Ixlelin.UserPanel
                 {
                     base.Trans.RollBack();
                 }
-                catch (Exception)
-                { }
+                catch (Exception ex)
+                {
+                    ZZTrace.Error(ZFILE_NAME, ex);
+                }
             }
             finally
             {
                 // This runs on every path. If the StreamContext constructor itself throws, Trans
-                // may be unset here.
-                base.Trans.Close();
+                // is unset here and there is nothing to close.
+                if (base.Trans != null)
+                {
+                    base.Trans.Close();
+                }
                 ZZTrace.Debug(ZFILE_NAME, "Finally");
             }
         }

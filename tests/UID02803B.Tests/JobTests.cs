@@ -74,7 +74,9 @@ namespace Ixlelin.UserPanel.Tests
             string cHtml = Event("RETRIEVE:LOOKUP", ORDER + "&Txt_Quick_Field=SORDTLM.ITEM_NO&Txt_Quick_Text=I002");
             Assert.Equal("SO00010002", Box(cHtml, "Txt_SORDTLM_SO_DT"));
             Assert.Equal(new[] { "SO00010002", "SO00010003" }, Listed(cHtml));
-            Assert.Equal("SO00010003", Box(Event("RETRIEVE:LOOKUP", ORDER + "&Txt_Quick_Text=0003"), "Txt_SORDTLM_SO_DT"));
+            cHtml = Event("RETRIEVE:LOOKUP", ORDER + "&Txt_Quick_Text=0003");
+            Assert.Equal("SO00010003", Box(cHtml, "Txt_SORDTLM_SO_DT"));
+            Assert.Equal("", Box(cHtml, "UID02803B.column"));
         }
 
         [Fact]
@@ -163,6 +165,8 @@ namespace Ixlelin.UserPanel.Tests
 
             Assert.Equal(new object[] { "SO00010001", "SO00010003" }, oWxf.Rows.Select(r => r["SO_DT"]));
             Assert.Equal(Convert.ToBase64String(Encoding.UTF8.GetBytes("SO_DT=SO00010003")), oWxf.Rows[1]["PK_DATA"]);
+            oArgs.Top = 1;
+            Assert.Single(Model().Search(oArgs, new UID02803BE()).Wxf.Rows);
         }
 
         [Fact]
