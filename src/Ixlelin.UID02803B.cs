@@ -547,7 +547,7 @@ namespace Ixlelin.UserPanel
                 return _Entity;
             }
 
-            SORDTLMEntity _CLIENT = new SORDTLMEntity();
+            SORDTLMEntity oSORDTLMEntity = new SORDTLMEntity();
 
             ZZHDKeyLib oHDKeyLib = new ZZHDKeyLib();
             oHDKeyLib.Trans = Trans;
@@ -560,35 +560,35 @@ namespace Ixlelin.UserPanel
 
             _Entity.SO_DT = oHDKeyLib.DT_NO;
 
-            _CLIENT.SO_DT = _Entity.SO_DT;
-            this.Trans.RetrieveEntity(_CLIENT);
-            if (_CLIENT.Verified == true)
+            oSORDTLMEntity.SO_DT = _Entity.SO_DT;
+            this.Trans.RetrieveEntity(oSORDTLMEntity);
+            if (oSORDTLMEntity.Verified == true)
             {
                 _Entity.Exceptions.Add(new LogisticException("SO_DT", "DataExist", _Entity.SO_DT));
                 return _Entity;
             }
 
-            _CLIENT.ZADD_DATE = DateTime.Now;
-            _CLIENT.ZADD_USER = ZZLOGON_ID;
+            oSORDTLMEntity.ZADD_DATE = DateTime.Now;
+            oSORDTLMEntity.ZADD_USER = ZZLOGON_ID;
             _DataPermission.TABLE_NAME = "SORDTLM";
             _DataPermission.DataAccessRight();
-            _CLIENT.ZSECURITY_CODE1 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE1");
-            _CLIENT.ZSECURITY_CODE2 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE2");
-            _CLIENT.ZSECURITY_CODE3 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE3");
-            _CLIENT.ZSECURITY_CODE4 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE4");
-            _CLIENT.ZSECURITY_CODE5 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE5");
-            _CLIENT.ZSECURITY_CODE6 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE6");
-            _CLIENT.ZSECURITY_RIGHT = _DataPermission.ACCESS_AUTH.getInteger("SECURITY_RIGHT");
-            _Entity.UZADD_DATE = _Convert.ToDateTimeString(_CLIENT.ZADD_DATE);
-            _Entity.UZADD_USER = _CLIENT.ZADD_USER;
-            _Entity.UZCHG_DATE = _Convert.ToDateTimeString(_CLIENT.ZCHG_DATE);
-            _Entity.UZCHG_USER = _CLIENT.ZCHG_USER;
-            _Entity.USECURITY_CODE1 = _CLIENT.ZSECURITY_CODE1;
-            _Entity.USECURITY_CODE2 = _CLIENT.ZSECURITY_CODE2;
-            _Entity.USECURITY_CODE3 = _CLIENT.ZSECURITY_CODE3;
-            _Entity.USECURITY_CODE4 = _CLIENT.ZSECURITY_CODE4;
-            _Entity.USECURITY_CODE5 = _CLIENT.ZSECURITY_CODE5;
-            _Entity.USECURITY_CODE6 = _CLIENT.ZSECURITY_CODE6;
+            oSORDTLMEntity.ZSECURITY_CODE1 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE1");
+            oSORDTLMEntity.ZSECURITY_CODE2 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE2");
+            oSORDTLMEntity.ZSECURITY_CODE3 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE3");
+            oSORDTLMEntity.ZSECURITY_CODE4 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE4");
+            oSORDTLMEntity.ZSECURITY_CODE5 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE5");
+            oSORDTLMEntity.ZSECURITY_CODE6 = _DataPermission.ACCESS_AUTH.getValue("SECURITY_CODE6");
+            oSORDTLMEntity.ZSECURITY_RIGHT = _DataPermission.ACCESS_AUTH.getInteger("SECURITY_RIGHT");
+            _Entity.UZADD_DATE = _Convert.ToDateTimeString(oSORDTLMEntity.ZADD_DATE);
+            _Entity.UZADD_USER = oSORDTLMEntity.ZADD_USER;
+            _Entity.UZCHG_DATE = _Convert.ToDateTimeString(oSORDTLMEntity.ZCHG_DATE);
+            _Entity.UZCHG_USER = oSORDTLMEntity.ZCHG_USER;
+            _Entity.USECURITY_CODE1 = oSORDTLMEntity.ZSECURITY_CODE1;
+            _Entity.USECURITY_CODE2 = oSORDTLMEntity.ZSECURITY_CODE2;
+            _Entity.USECURITY_CODE3 = oSORDTLMEntity.ZSECURITY_CODE3;
+            _Entity.USECURITY_CODE4 = oSORDTLMEntity.ZSECURITY_CODE4;
+            _Entity.USECURITY_CODE5 = oSORDTLMEntity.ZSECURITY_CODE5;
+            _Entity.USECURITY_CODE6 = oSORDTLMEntity.ZSECURITY_CODE6;
 
             // 입력단위 기본값 분리
             if (_Entity.MK_UOM_CODE == "")
@@ -605,34 +605,34 @@ namespace Ixlelin.UserPanel
             _Entity.SO_REQ_QTY = _Entity.UOM_XCHG * _Entity.MK_REQ_QTY;
             _Entity.SO_UNIT_PRICE = _Entity.UOM_XCHG * _Entity.MK_UNIT_PRICE;
 
-			_CLIENT.SO_NO = _Entity.SO_NO;
-			_CLIENT.SO_DT = _Entity.SO_DT;
-			_CLIENT.ITEM_NO = _Entity.ITEM_NO;
-			_CLIENT.UOM_CODE = _Entity.UOM_CODE;
+			oSORDTLMEntity.SO_NO = _Entity.SO_NO;
+			oSORDTLMEntity.SO_DT = _Entity.SO_DT;
+			oSORDTLMEntity.ITEM_NO = _Entity.ITEM_NO;
+			oSORDTLMEntity.UOM_CODE = _Entity.UOM_CODE;
 
-			_CLIENT.CUS_ITEM_NO = _Entity.CUS_ITEM_NO;
-			_CLIENT.CUS_ITEM_NAME01 = _Entity.CUS_ITEM_NAME01;
+			oSORDTLMEntity.CUS_ITEM_NO = _Entity.CUS_ITEM_NO;
+			oSORDTLMEntity.CUS_ITEM_NAME01 = _Entity.CUS_ITEM_NAME01;
 
-			_CLIENT.MK_REQ_QTY = _Entity.MK_REQ_QTY;
-			_CLIENT.SO_REQ_QTY = _Entity.SO_REQ_QTY;
-			_CLIENT.UOM_XCHG = _Entity.UOM_XCHG;
+			oSORDTLMEntity.MK_REQ_QTY = _Entity.MK_REQ_QTY;
+			oSORDTLMEntity.SO_REQ_QTY = _Entity.SO_REQ_QTY;
+			oSORDTLMEntity.UOM_XCHG = _Entity.UOM_XCHG;
 
-			_CLIENT.MK_UNIT_PRICE = _Entity.MK_UNIT_PRICE;
-			_CLIENT.SO_UNIT_PRICE = _Entity.SO_UNIT_PRICE;
-			_CLIENT.MK_UOM_CODE = _Entity.MK_UOM_CODE;
+			oSORDTLMEntity.MK_UNIT_PRICE = _Entity.MK_UNIT_PRICE;
+			oSORDTLMEntity.SO_UNIT_PRICE = _Entity.SO_UNIT_PRICE;
+			oSORDTLMEntity.MK_UOM_CODE = _Entity.MK_UOM_CODE;
 
-			_CLIENT.SO_REQ_DATE = _Entity.SO_REQ_DATE;
-			_CLIENT.SO_ETD_DATE = _Entity.SO_ETD_DATE;
-			_CLIENT.SO_ETA_DATE = _Entity.SO_ETA_DATE;
+			oSORDTLMEntity.SO_REQ_DATE = _Entity.SO_REQ_DATE;
+			oSORDTLMEntity.SO_ETD_DATE = _Entity.SO_ETD_DATE;
+			oSORDTLMEntity.SO_ETA_DATE = _Entity.SO_ETA_DATE;
 
-			_CLIENT.DISCOUNT_RATE = _Entity.DISCOUNT_RATE;
-			_CLIENT.SO_DT_RMKS = _Entity.SO_DT_RMKS;
+			oSORDTLMEntity.DISCOUNT_RATE = _Entity.DISCOUNT_RATE;
+			oSORDTLMEntity.SO_DT_RMKS = _Entity.SO_DT_RMKS;
 
-            _CLIENT.SERIAL_NO = SERIAL_NO;
+            oSORDTLMEntity.SERIAL_NO = SERIAL_NO;
 
             _Entity.SERIAL_NO = SERIAL_NO;
 
-            Trans.SaveChanges(_CLIENT);
+            Trans.SaveChanges(oSORDTLMEntity);
 
             ZZTrace.Debug(ZFILE_NAME, "_Entity.ITEM_NO=" + _Entity.ITEM_NO);
 
@@ -708,11 +708,11 @@ namespace Ixlelin.UserPanel
 			EntityObject oEntityObject = Trans.RetrieveEntity(objRetrieveEntity);
 			if (oEntityObject != null)
 			{
-				SORDTLMEntity _CLIENT = (SORDTLMEntity)oEntityObject;
-                if (_CLIENT.Verified == true)
+				SORDTLMEntity oSORDTLMEntity = (SORDTLMEntity)oEntityObject;
+                if (oSORDTLMEntity.Verified == true)
                 {
-                    _CLIENT.ZCHG_DATE = System.DateTime.Now;
-                    _CLIENT.ZCHG_USER = ZZLOGON_ID;
+                    oSORDTLMEntity.ZCHG_DATE = System.DateTime.Now;
+                    oSORDTLMEntity.ZCHG_USER = ZZLOGON_ID;
 
                     // 입력단위 기본값 분리
                     if (_Entity.MK_UOM_CODE == "")
@@ -729,35 +729,35 @@ namespace Ixlelin.UserPanel
                     _Entity.SO_REQ_QTY = _Entity.UOM_XCHG * _Entity.MK_REQ_QTY;
                     _Entity.SO_UNIT_PRICE = _Entity.UOM_XCHG * _Entity.MK_UNIT_PRICE;
 
-                    if (_Entity.SO_REQ_QTY < _CLIENT.DN_REQ_QTY )
+                    if (_Entity.SO_REQ_QTY < oSORDTLMEntity.DN_REQ_QTY )
                     {
                         throw new LogisticException("DN_REQ_QTY", "LessThan");
                     }
 
-                    _CLIENT.SO_NO = _Entity.SO_NO;
-                    _CLIENT.SO_DT = _Entity.SO_DT;
-                    _CLIENT.ITEM_NO = _Entity.ITEM_NO;
-                    _CLIENT.UOM_CODE = _Entity.UOM_CODE;
+                    oSORDTLMEntity.SO_NO = _Entity.SO_NO;
+                    oSORDTLMEntity.SO_DT = _Entity.SO_DT;
+                    oSORDTLMEntity.ITEM_NO = _Entity.ITEM_NO;
+                    oSORDTLMEntity.UOM_CODE = _Entity.UOM_CODE;
 
-                    _CLIENT.CUS_ITEM_NO = _Entity.CUS_ITEM_NO;
-                    _CLIENT.CUS_ITEM_NAME01 = _Entity.CUS_ITEM_NAME01;
+                    oSORDTLMEntity.CUS_ITEM_NO = _Entity.CUS_ITEM_NO;
+                    oSORDTLMEntity.CUS_ITEM_NAME01 = _Entity.CUS_ITEM_NAME01;
 
-                    _CLIENT.MK_REQ_QTY = _Entity.MK_REQ_QTY;
-                    _CLIENT.SO_REQ_QTY = _Entity.SO_REQ_QTY;
-                    _CLIENT.UOM_XCHG = _Entity.UOM_XCHG;
+                    oSORDTLMEntity.MK_REQ_QTY = _Entity.MK_REQ_QTY;
+                    oSORDTLMEntity.SO_REQ_QTY = _Entity.SO_REQ_QTY;
+                    oSORDTLMEntity.UOM_XCHG = _Entity.UOM_XCHG;
 
-                    _CLIENT.MK_UNIT_PRICE = _Entity.MK_UNIT_PRICE;
-                    _CLIENT.SO_UNIT_PRICE = _Entity.SO_UNIT_PRICE;
-                    _CLIENT.MK_UOM_CODE = _Entity.MK_UOM_CODE;
+                    oSORDTLMEntity.MK_UNIT_PRICE = _Entity.MK_UNIT_PRICE;
+                    oSORDTLMEntity.SO_UNIT_PRICE = _Entity.SO_UNIT_PRICE;
+                    oSORDTLMEntity.MK_UOM_CODE = _Entity.MK_UOM_CODE;
 
-                    _CLIENT.SO_REQ_DATE = _Entity.SO_REQ_DATE;
-                    _CLIENT.SO_ETD_DATE = _Entity.SO_ETD_DATE;
-                    _CLIENT.SO_ETA_DATE = _Entity.SO_ETA_DATE;
+                    oSORDTLMEntity.SO_REQ_DATE = _Entity.SO_REQ_DATE;
+                    oSORDTLMEntity.SO_ETD_DATE = _Entity.SO_ETD_DATE;
+                    oSORDTLMEntity.SO_ETA_DATE = _Entity.SO_ETA_DATE;
 
-                    _CLIENT.DISCOUNT_RATE = _Entity.DISCOUNT_RATE;
-                    _CLIENT.SO_DT_RMKS = _Entity.SO_DT_RMKS;
+                    oSORDTLMEntity.DISCOUNT_RATE = _Entity.DISCOUNT_RATE;
+                    oSORDTLMEntity.SO_DT_RMKS = _Entity.SO_DT_RMKS;
 
-                    Trans.SaveChanges(_CLIENT);
+                    Trans.SaveChanges(oSORDTLMEntity);
 
                     ZZTrace.Debug(ZFILE_NAME, "_Entity.ITEM_NO=" + _Entity.ITEM_NO);
 
@@ -797,16 +797,16 @@ namespace Ixlelin.UserPanel
                         }
                     }
 
-                    _Entity.UZADD_DATE = _Convert.ToDateTimeString(_CLIENT.ZADD_DATE);
-                    _Entity.UZADD_USER = _CLIENT.ZADD_USER;
-                    _Entity.UZCHG_DATE = _Convert.ToDateTimeString(_CLIENT.ZCHG_DATE);
-                    _Entity.UZCHG_USER = _CLIENT.ZCHG_USER;
-                    _Entity.USECURITY_CODE1 = _CLIENT.ZSECURITY_CODE1;
-                    _Entity.USECURITY_CODE2 = _CLIENT.ZSECURITY_CODE2;
-                    _Entity.USECURITY_CODE3 = _CLIENT.ZSECURITY_CODE3;
-                    _Entity.USECURITY_CODE4 = _CLIENT.ZSECURITY_CODE4;
-                    _Entity.USECURITY_CODE5 = _CLIENT.ZSECURITY_CODE5;
-                    _Entity.USECURITY_CODE6 = _CLIENT.ZSECURITY_CODE6;
+                    _Entity.UZADD_DATE = _Convert.ToDateTimeString(oSORDTLMEntity.ZADD_DATE);
+                    _Entity.UZADD_USER = oSORDTLMEntity.ZADD_USER;
+                    _Entity.UZCHG_DATE = _Convert.ToDateTimeString(oSORDTLMEntity.ZCHG_DATE);
+                    _Entity.UZCHG_USER = oSORDTLMEntity.ZCHG_USER;
+                    _Entity.USECURITY_CODE1 = oSORDTLMEntity.ZSECURITY_CODE1;
+                    _Entity.USECURITY_CODE2 = oSORDTLMEntity.ZSECURITY_CODE2;
+                    _Entity.USECURITY_CODE3 = oSORDTLMEntity.ZSECURITY_CODE3;
+                    _Entity.USECURITY_CODE4 = oSORDTLMEntity.ZSECURITY_CODE4;
+                    _Entity.USECURITY_CODE5 = oSORDTLMEntity.ZSECURITY_CODE5;
+                    _Entity.USECURITY_CODE6 = oSORDTLMEntity.ZSECURITY_CODE6;
                     _Entity.DATA_STATUS_CODE = "Verified";
                 }
                 else
@@ -863,7 +863,7 @@ namespace Ixlelin.UserPanel
 			return _Entity;
 		}
 
-		public UID02803BE UserDefine(XEventArgs cMethod, UID02803BE _Entity)
+		public UID02803BE UserDefine(XEventArgs objEventArgs, UID02803BE _Entity)
 		{
 			return _Entity;
 		}
