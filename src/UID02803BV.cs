@@ -118,7 +118,7 @@ namespace Ixlelin.UserPanel
 			_UID02803BEntity.SO_DT = _Convert.ToString(objSORDTLM_SO_DT.Text);
 			// On the first request (IsPostBack is empty), a non-empty lnk_SORDTLM_SO_DT request
 			// value replaces the SO_DT just read from the hidden box. This check must stay after
-			// line 113, or the box value would overwrite the linked one. On postbacks the box
+			// that read, or the box value would overwrite the linked one. On postbacks the box
 			// value is always kept.
 			if (_STATUS_DATA["IsPostBack"] == "")
 			{
@@ -261,8 +261,8 @@ namespace Ixlelin.UserPanel
 			oWindow.Trans = Trans;
 			oWindow.ZZLiveBlock = ZZLiveBlock;
 			oWindow.LOGON_LANG = LOGON_LANG;
-			ZZSetting zzs = new ZZSetting ();
-			zzs.Trans = Trans;
+			ZZSetting oZZSetting = new ZZSetting ();
+			oZZSetting.Trans = Trans;
 			//增加WEB標題，從DB讀取
 			_Captions.LoadCaption();
 			//加入WebOption
@@ -273,8 +273,8 @@ namespace Ixlelin.UserPanel
 			// The setting ZZLOOKUP_ANY_COLUMN falls back to "YES" when it is missing. In that case
 			// the any-column entry is added first, so it heads the option list, and the option
 			// status changes from VIEW to HIDDEN.
-			bool ofw = zzs.getBoolean ("ZZLOOKUP_ANY_COLUMN", "YES");
-			if (ofw) {
+			bool LookupAnyColumn = oZZSetting.getBoolean ("ZZLOOKUP_ANY_COLUMN", "YES");
+			if (LookupAnyColumn) {
 				_WebOption.Add("ZZLOOKUP_ANY_COLUMN", _Captions.Caption(UID_CODE, "lbl_ZZLOOKUP_ANY_COLUMN"));
 				_WebOption.STATUS_CODE = "HIDDEN";
 				_WebOption.VIEW_STAGEU_CODE = "HIDDEN";
@@ -765,7 +765,7 @@ namespace Ixlelin.UserPanel
 			objSORDTLM_XUID_CODE.Name = "Txt_SORDTLM_XUID_CODE";
 			objSORDTLM_XUID_CODE.Caption = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
 			// The program code box always shows this screen's own code, whatever row is loaded.
-			objSORDTLM_XUID_CODE.Text = "UID02803B";
+			objSORDTLM_XUID_CODE.Text = UID_CODE;
 			oXForm.AuthObject(objSORDTLM_XUID_CODE);   
 			_Captions.Caption(UID_CODE, "lbl_XUID_CODE");
 
@@ -872,7 +872,7 @@ namespace Ixlelin.UserPanel
 				{
 					// The column list starts with a separator and has eight entries:
 					// ";SORDTLM.SO_NO;SORDTLM.SO_DT;...;SORDTLM.SO_DT_RMKS". It must match the
-					// keys added to _WebOption in OnInit, lines 254 to 261.
+					// keys added to _WebOption in OnInit.
 					string s_column_name = "";
 					s_column_name += ";SORDTLM.SO_NO";
 					s_column_name += ";SORDTLM.SO_DT";
@@ -907,7 +907,7 @@ namespace Ixlelin.UserPanel
 
 			// The window renders last, with the status data and the exception list attached.
 			oWindow.WindowsStatus = _STATUS_DATA;
-			oWindow.UID_CODE = "UID02803B";
+			oWindow.UID_CODE = UID_CODE;
 			oWindow.Template = "";
 			oWindow.Trans = Trans;
 			oWindow.Exceptions = Exceptions;
