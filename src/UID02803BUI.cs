@@ -360,7 +360,6 @@ namespace Ixlelin.UserPanel
             _UID02803BV.OnInit(objHttpContext);
 
             this.DbName = _UID02803BV.DbName;
-            this.DbName = _UID02803BV.DbName;
             this.ZZEventArgs = _UID02803BV.ZZEventArgs;
             this.ZZVIEW_STATUS_CODE = _UID02803BV.ZZVIEW_STATUS_CODE;
 
