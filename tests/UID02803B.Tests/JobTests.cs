@@ -13,11 +13,11 @@ using Xunit;
 
 namespace Ixlelin.UserPanel.Tests
 {
-    /// <summary>One test a job of the screen (J1 to J12).</summary>
+    /// <summary>One test a job of the screen.</summary>
     public class JobTests : ScreenTest
     {
         [Fact]
-        public void J1_OpensInsideTheOrderWithFormPagedListLookupToolbarUserFieldsAndCaptions()
+        public void OpensInsideTheOrderWithFormPagedListLookupToolbarUserFieldsAndCaptions()
         {
             for (int i = 1; i <= 16; i++)
             {
@@ -39,7 +39,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J2_MovesThroughTheOrdersLines()
+        public void MovesThroughTheOrdersLines()
         {
             AddLines("SO0001", "I001", "I002", "I001");
 
@@ -50,7 +50,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J3_OpensALineByItsKeyOrLinkCancelsAndRestoresTheTab()
+        public void OpensALineByItsKeyOrLinkCancelsAndRestoresTheTab()
         {
             AddLines("SO0001", "I001", "I002");
 
@@ -67,7 +67,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J4_QuickLookupLoadsTheFirstMatchAndNarrowsTheList()
+        public void QuickLookupLoadsTheFirstMatchAndNarrowsTheList()
         {
             AddLines("SO0001", "I001", "I002", "I002");
 
@@ -80,7 +80,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J5_PickingARowOfTheListLoadsItsLine()
+        public void PickingARowOfTheListLoadsItsLine()
         {
             AddLines("SO0001", "I001", "I002");
             string cKey = Regex.Matches(Event("RETRIEVE:FIRST"), "ZZEventOpts=([^&\"]*)")[1].Groups[1].Value;
@@ -93,7 +93,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J6_AddsALineWithKeyAndSerialPerOrderQuantitiesAndStamps()
+        public void AddsALineWithKeyAndSerialPerOrderQuantitiesAndStamps()
         {
             string cHtml = Event("ADDNEW", Line());
             AddLines("SO0001", "I002");
@@ -109,7 +109,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J7_ChangesALineAndStampsTheChange()
+        public void ChangesALineAndStampsTheChange()
         {
             AddLines("SO0001", "I001");
 
@@ -121,7 +121,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J8_DeletesALineAndShowsTheNext()
+        public void DeletesALineAndShowsTheNext()
         {
             AddLines("SO0001", "I001", "I002");
 
@@ -132,7 +132,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J9_DefaultsFromTheScreensDefaultsThenTheItemMaster()
+        public void DefaultsFromTheScreensDefaultsThenTheItemMaster()
         {
             Sql("INSERT INTO ZZDEFAULT (UID_CODE, COLUMN_NAME, DEFAULT_VALUE) VALUES ('UID02803B', 'SO_DT_RMKS', 'Urgent')");
 
@@ -143,7 +143,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J10_AUserDefinedActionPassesTheLineThrough()
+        public void AUserDefinedActionPassesTheLineThrough()
         {
             string cHtml = Program.Serve("ZZEventArgs=PRINT:LABEL&ZZEventStatus=VIEW", Line());
 
@@ -154,7 +154,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J11_SearchReturnsTheMatchingRowsWithTheirKeys()
+        public void SearchReturnsTheMatchingRowsWithTheirKeys()
         {
             AddLines("SO0001", "I001", "I002", "I001");
             XEventArgs oArgs = new XEventArgs();
@@ -170,7 +170,7 @@ namespace Ixlelin.UserPanel.Tests
         }
 
         [Fact]
-        public void J12_VerifiesAndDefaultsABatch()
+        public void VerifiesAndDefaultsABatch()
         {
             UID02803BM oModel = Model();
 
